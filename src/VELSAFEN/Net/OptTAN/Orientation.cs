@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+using System.Security.Cryptography;
+
+using de.minezo.j2hbci.util;
+
+namespace VELSAFEN.Net.OptTAN
+{
+	/// <summary>
+	/// The integer values 0 and 1 are set explicitly.
+	/// </summary>
+	public enum Orientation: int {Vertical=0, Horizontal=1};
+}
