@@ -374,7 +374,10 @@ namespace VELSAFEN.Net.OptTAN
                     msg.LParam.ToInt32()>>16,
                     msg.WParam.ToInt32()>>16
                 );
-                EnsureVisible(rect);
+                // Mono numbers its own mouse-enter message WM_USER + 1 too, with parameters left
+                // over from earlier messages; only a caller's rectangle has a width and a height.
+                if (rect.Width > 0 && rect.Height > 0)
+                    EnsureVisible(rect);
             }
             base.WndProc(ref msg);
         }
@@ -424,9 +427,9 @@ namespace VELSAFEN.Net.OptTAN
 
         private void btnFaster_Click(object sender, EventArgs e)
         {
-            // Steps down by 3. Once Speed is below 3 it is pinned to 1 and the button stays
-            // disabled until Slower is pressed.
-            if (picImage.Speed >= 3)
+            // Steps down by 3 while that leaves at least 1 ms. From 3 down it is pinned to 1 and
+            // the button stays disabled until Slower is pressed.
+            if (picImage.Speed > 3)
             {
                 picImage.Speed -= 3;
             }
