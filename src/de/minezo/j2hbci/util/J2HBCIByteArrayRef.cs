@@ -2,7 +2,7 @@ using System;
 namespace de.minezo.j2hbci.util
 {
 	
-	/// <summary> Holds the bytes of a string, given either as hex digits or as one char a byte</summary>
+	/// <summary> Holds the bytes of a string of hex digits</summary>
 	internal class J2HBCIByteArrayRef
 	{
 		virtual public sbyte[] ByteArray
@@ -19,11 +19,6 @@ namespace de.minezo.j2hbci.util
 		/// <param name="bHex"><code>true</code>: two hex digits to a byte</param>
 		public J2HBCIByteArrayRef(System.String sInput, bool bHex)
 		{
-			if (!bHex)
-			{
-				m_aBytes = SupportClass.ToSByteArray(System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(sInput));
-				return;
-			}
 			try
 			{
 				m_aBytes = new sbyte[(sInput.Length + 1) / 2];
