@@ -181,7 +181,7 @@ namespace OptTan.Tests
         }
 
         [Fact]
-        public void FlipTurnsTheLayoutAndHorizontalIsRestored()
+        public void FlipTurnsTheLayoutAndTheStoredSideIsRestored()
         {
             Window f = Open();
             Panel panel = Find<Panel>(f, "panelPic");
@@ -193,6 +193,13 @@ namespace OptTan.Tests
             Click(f, "btnFlip");
             Assert.Equal(DockStyle.Left, panel.Dock);
             Assert.Equal("Vertical", Stored("OptTanOrientation"));
+
+            // The stored side also wins over a caller's Horizontal.
+            Window g = new Window();
+            m_aForms.Add(g);
+            g.Orientation = VELSAFEN.Net.OptTAN.Orientation.Horizontal;
+            g.Show();
+            Assert.Equal(VELSAFEN.Net.OptTAN.Orientation.Vertical, g.Orientation);
         }
 
         [Fact]

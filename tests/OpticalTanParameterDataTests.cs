@@ -1,5 +1,6 @@
 using System;
 using de.minezo.j2hbci.util;
+using VELSAFEN.Net.OptTAN;
 using Xunit;
 
 namespace OptTan.Tests
@@ -73,14 +74,21 @@ namespace OptTan.Tests
         }
 
         [Fact]
-        public void OnlyTheFirstLongFieldIsKept()
+        public void EveryLongFieldIsKept()
         {
             J2HBCIOpticalTanParameterData aData = Fields(4);
             aData.BDE1 = "12345678901234";
             aData.BDE2 = "1234567890123";
             aData.BDE3 = "1";
             string sCode = aData.OptTanCode;
-            Assert.Equal("840112345678" + "0712345678901234" + "" + "011F", sCode.Substring(2, sCode.Length - 4));
+            Assert.Equal("840112345678" + "0712345678901234" + "071234567890123F" + "011F", sCode.Substring(2, sCode.Length - 4));
+        }
+
+        [Fact]
+        public void HelperTakesTheMappedCharactersButNoNul()
+        {
+            Assert.Equal("Gr}~e$", Helper.convertInput("Grüße€", "utf8"));
+            Assert.Throws<Exception>(() => Helper.convertInput("A\0B", "utf8"));
         }
 
         [Fact]

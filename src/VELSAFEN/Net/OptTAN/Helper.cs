@@ -192,12 +192,18 @@ namespace VELSAFEN.Net.OptTAN
             // Die von der ZKA zugelassenen Zeichen
             string valid = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ*+-,./:@#`";
             // All allowed characters are ASCII, so each UTF-8 byte equals the char code it is
-            // compared with below.
+            // compared with below. The last nine slots take the umlauts, euro, pound and sharp s
+            // for "utf8", which are mapped below, and their ASCII substitutes otherwise.
             byte[] validBytes = Encoding.UTF8.GetBytes(valid);
             int[] validInts = new int[validBytes.Length + 9];
             for (int i = 0; i < validBytes.Length; i++)
             {
                 validInts[i] = validBytes[i];
+            }
+            string extra = (inputEncoding == "utf8") ? "€ÄÖÜ£äöüß" : "$[\\]^{|}~";
+            for (int i = 0; i < 9; i++)
+            {
+                validInts[validBytes.Length + i] = extra[i];
             }
 
             // Prüfen ob alle Zeichen zugelässig sind

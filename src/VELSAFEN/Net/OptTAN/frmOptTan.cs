@@ -200,11 +200,15 @@ namespace VELSAFEN.Net.OptTAN
 
             string sOrientation = GetOptions("OptTanOrientation");
 
-            // Only a stored "Horizontal" overrides the field. A missing or "Vertical" entry keeps
-            // the value set through Orientation, which is Horizontal by default.
+            // A stored "Horizontal" or "Vertical" overrides the field. A missing entry keeps the
+            // value set through Orientation, which is Vertical by default.
             if (!string.IsNullOrEmpty(sOrientation) && sOrientation == Orientation.Horizontal.ToString())
             {
                 m_aOrientation = Orientation.Horizontal;
+            }
+            else if (sOrientation == Orientation.Vertical.ToString())
+            {
+                m_aOrientation = Orientation.Vertical;
             }
 
             AlignControls();
@@ -230,6 +234,7 @@ namespace VELSAFEN.Net.OptTAN
             if (velsafen != null)
             {
                 sValue = velsafen.GetValue(sName) as string;
+                velsafen.Close();
             }
 
             if (sValue == null)
@@ -239,6 +244,7 @@ namespace VELSAFEN.Net.OptTAN
                 if (velsafen != null)
                 {
                     sValue = velsafen.GetValue(sName) as string;
+                    velsafen.Close();
                 }
             }
 
@@ -260,11 +266,13 @@ namespace VELSAFEN.Net.OptTAN
                 RegistryKey mineZo = usr.OpenSubKey(m_sRegistryKeyMineZo, true);
                 if (mineZo == null)
                 {
-                    usr.CreateSubKey(m_sRegistryKeyMineZo);
+                    mineZo = usr.CreateSubKey(m_sRegistryKeyMineZo);
                 }
+                mineZo.Close();
                 velsafen = usr.CreateSubKey(m_sRegistryKeyVELSAFEN);
             }
             velsafen.SetValue(sName, sValue);
+            velsafen.Close();
         }
 
         private void frmOptTan_SizeChanged(object sender, EventArgs e)

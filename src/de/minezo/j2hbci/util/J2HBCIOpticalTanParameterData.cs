@@ -108,17 +108,17 @@ namespace de.minezo.j2hbci.util
 				int loctet1 = 12;
 				int loctet2 = 12;
 				
-				// Only the first field longer than 12 characters gets the 36-character limit. A
-				// later field that also exceeds 12 becomes "" in toData, which drops it silently.
+				// Each field longer than 12 characters gets the 36-character limit that the parser
+				// allows.
 				if (m_sBDE1.Length > 12)
 				{
 					loctet0 = 36;
 				}
-				else if (m_sBDE2.Length > 12)
+				if (m_sBDE2.Length > 12)
 				{
 					loctet1 = 36;
 				}
-				else if (m_sBDE3.Length > 12)
+				if (m_sBDE3.Length > 12)
 				{
 					loctet2 = 36;
 				}
@@ -370,9 +370,8 @@ namespace de.minezo.j2hbci.util
 			m_sStartCode = "";
 			m_sBDE1 = "";
 			m_sBDE2 = "";
-			// BDE3 is null here, not "", so reading Code4 or getHexHHDUC after an old-format parse
-			// throws on BDE3.Length. Code3 never touches it.
-			m_sBDE3 = null;
+			// The old format has no BDE3; Code3 never touches it.
+			m_sBDE3 = "";
 			m_nVersion = 3;
 			
 			System.String strTmp;
