@@ -1,5 +1,4 @@
 using System;
-using de.minezo.j2hbci.util;
 namespace de.minezo.j2hbci.util
 {
 	
@@ -97,7 +96,7 @@ namespace de.minezo.j2hbci.util
 			{
 				// "01" is handed to toData as the control byte, so the start code gets bit 0x80
 				// set in its length byte and "01" goes between that byte and the data.
-				System.String res = "01";
+				System.String cb = "01";
 				
 				System.String startcode = "";
 				System.String c0 = "";
@@ -123,7 +122,7 @@ namespace de.minezo.j2hbci.util
 					loctet2 = 36;
 				}
 				
-				startcode = toData(m_sStartCode, 12, res);
+				startcode = toData(m_sStartCode, 12, cb);
 				c0 = toData(m_sBDE1, loctet0);
 				c1 = toData(m_sBDE2, loctet1);
 				c2 = toData(m_sBDE3, loctet2);
@@ -148,11 +147,11 @@ namespace de.minezo.j2hbci.util
 				// input.
 				System.String lcs = startcode.Substring(2, startcode.Length - 2);
 				if (c0.Length > 2)
-					lcs += c0.Substring(2, (c0.Length - 2) - (0));
+					lcs += c0.Substring(2, c0.Length - 2);
 				if (c1.Length > 2)
-					lcs += c1.Substring(2, (c1.Length - 2) - (0));
+					lcs += c1.Substring(2, c1.Length - 2);
 				if (c2.Length > 2)
-					lcs += c2.Substring(2, (c2.Length - 2) - (0));
+					lcs += c2.Substring(2, c2.Length - 2);
 				
 				System.String luhn = compLuhn(lcs);
 				
@@ -172,7 +171,7 @@ namespace de.minezo.j2hbci.util
 				System.String startcode = "";
 				System.String c0 = "";
 				System.String c1 = "";
-				System.String n = "";
+				System.String lde = "";
 				
 				startcode = toData3(m_sStartCode, 8);
 				
@@ -181,31 +180,28 @@ namespace de.minezo.j2hbci.util
 				
 				System.String core = startcode + c0 + c1;
 				
-				System.String lde;
-				int version = m_nVersion;
 				// Revision 1 leaves the extra byte out of the total length. Other old versions add
 				// one, matching Code4.
-				if (version == J2HBCIOpticalTanParameterData.REVISION1)
+				if (m_nVersion == J2HBCIOpticalTanParameterData.REVISION1)
 				{
-					n = intToHex(core.Length / 2);
+					lde = intToHex(core.Length / 2);
 				}
 				else
 				{
-					n = intToHex((core.Length / 2) + 1);
+					lde = intToHex((core.Length / 2) + 1);
 				}
 				// intToHex without padding can return one character; the total length must be two
 				// hex chars.
-				if (n.Length == 1)
-					n = "0" + n;
+				if (lde.Length == 1)
+					lde = "0" + lde;
 				
-				lde = n;
 				System.String xorValue = compXor(lde + core);
 				
 				System.String lcs = startcode.Substring(2, startcode.Length - 2);
 				if (c0.Length > 2)
-					lcs += c0.Substring(2, (c0.Length - 2) - (0));
+					lcs += c0.Substring(2, c0.Length - 2);
 				if (c1.Length > 2)
-					lcs += c1.Substring(2, (c1.Length - 2) - (0));
+					lcs += c1.Substring(2, c1.Length - 2);
 				
 				// The version is passed on because revision 1 adds the even-position digits
 				// directly instead of taking their digit sum.
@@ -254,7 +250,7 @@ namespace de.minezo.j2hbci.util
 		{
 			// Segment versions up to 4 carry the old layout; higher versions carry the 3-digit
 			// length prefix format.
-			if (nSegmentVersion <= 4)
+			if (nSegmentVersion <= J2HBCIOpticalTanParameterData.REVISION4)
 			{
 				parseHHDUC(aBytes);
 			}
@@ -487,10 +483,10 @@ namespace de.minezo.j2hbci.util
 		/// </returns>
 		private System.String getHexFromInt(int n)
 		{
-			System.String hexStr = System.Convert.ToString(n);
-			while (hexStr.Length < 2)
-				hexStr = "0" + hexStr;
-			return getHexFromString(hexStr);
+			System.String decStr = System.Convert.ToString(n);
+			while (decStr.Length < 2)
+				decStr = "0" + decStr;
+			return getHexFromString(decStr);
 		}
 		
 		/// <summary> Helper for Debug</summary>
@@ -803,15 +799,15 @@ namespace de.minezo.j2hbci.util
 				// character throws.
 				if ((i % 2) != 0)
 				{
-					sum += sumOfDigits(2 * hexToInt(input.Substring(i, (i + 1) - (i))));
+					sum += sumOfDigits(2 * hexToInt(input.Substring(i, 1)));
 				}
 				else if (version == J2HBCIOpticalTanParameterData.REVISION1)
 				{
-					sum += hexToInt(input.Substring(i, (i + 1) - (i)));
+					sum += hexToInt(input.Substring(i, 1));
 				}
 				else
 				{
-					sum += sumOfDigits(hexToInt(input.Substring(i, (i + 1) - (i))));
+					sum += sumOfDigits(hexToInt(input.Substring(i, 1)));
 				}
 			}
 			sum %= 10;
@@ -849,7 +845,7 @@ namespace de.minezo.j2hbci.util
 			for (int i = 0, n = input.Length; i < n; i++)
 			{
 				// Each hex nibble is XORed, so the result is one hex digit, from 0 to F.
-				lrc = lrc ^ System.Convert.ToInt32(input.Substring(i, (i + 1) - (i)), 16);
+				lrc = lrc ^ System.Convert.ToInt32(input.Substring(i, 1), 16);
 			}
 			return intToHex(lrc);
 		}
@@ -907,11 +903,11 @@ namespace de.minezo.j2hbci.util
 			{
 				// Characters at 0x80 or above are dropped, so the byte count can be smaller than
 				// input.Length, which compLde uses. convertInput maps umlauts to ASCII first.
-				if (input[i] < (char) (0x80))
+				if (input[i] < 0x80)
 				{
 					// Every character below 0x80 that is not a control character has two hex
 					// digits, so this adds one byte per character.
-					output += intToHex((int) input[i]);
+					output += intToHex(input[i]);
 				}
 			}
 			return output;
@@ -934,7 +930,7 @@ namespace de.minezo.j2hbci.util
 				// Only the "utf8" mode accepts umlauts, euro and pound. It converts them to the
 				// substitute ASCII characters afterwards, and the plain substitutes themselves are
 				// rejected.
-				if (inputEncoding.Equals("utf8"))
+				if (inputEncoding.Equals(J2HBCIOpticalTanParameterData.INPUT_ENCODING_UTF8))
 				{
 					Array.Copy(convertFromUTF8, 0, allowedAry, allowedISO88591.Length, 9);
 				}
@@ -962,7 +958,7 @@ namespace de.minezo.j2hbci.util
 			{
 				throw new System.SystemException("java.io.UnsupportedEncodingException: " + e.Message);
 			}
-			if (inputEncoding.Equals("utf8"))
+			if (inputEncoding.Equals(J2HBCIOpticalTanParameterData.INPUT_ENCODING_UTF8))
 				return utf82zka(input);
 			else
 				return input;
