@@ -28,21 +28,17 @@ namespace VELSAFEN.Net.OptTAN
 
         public static string intToHex(int input)
         {
-            string hexString;
-
-            hexString = input.ToString("X").ToUpper();
-
-            return hexString;
+            return input.ToString("X").ToUpper();
         }
 
         public static byte HexVal(char c)
         {
             if (c >= '0' && c <= '9')
-            return (byte)(Convert.ToByte(c) - Convert.ToByte('0'));
+            return (byte)(c - '0');
             else if (c >= 'A' && c <= 'F')
-                return (byte)(Convert.ToByte( c) - Convert.ToByte( 'A') + 10);
+                return (byte)(c - 'A' + 10);
             else if (c >= 'a' && c <= 'f')
-                return (byte)(Convert.ToByte(c) - Convert.ToByte( 'a') + 10);
+                return (byte)(c - 'a' + 10);
             else
                 throw new Exception("Illegal characer in hexstring");
         }
@@ -65,10 +61,7 @@ namespace VELSAFEN.Net.OptTAN
 
         public static int decToInt(string input)
         {
-            int i;
-            
-            i = Convert.ToInt32(input);
-            return i;
+            return Convert.ToInt32(input);
         }
 
         public static int sumOfDigits(int i)
@@ -132,11 +125,10 @@ namespace VELSAFEN.Net.OptTAN
         {
             // The XOR of hex digits stays within 0..F. For "1F", 1 ^ 15 = 14, which is returned as
             // "E".
-            int sum = 0,n ;
+            int sum = 0;
 
             for (int i = 0 ; i < input.Length ; i ++ )
             {
-                n = Helper.hexToInt(input.Substring(i, 1));
                 sum = sum ^ Helper.hexToInt(input.Substring(i, 1));
             }
             return Helper.intToHex(sum);
@@ -181,7 +173,7 @@ namespace VELSAFEN.Net.OptTAN
                 // digit, so "A" followed by a tab gives "419", not "4109".
                 if (input[i] < 0x80)
                 {
-                    r = r + intToHex((int)input[i]);
+                    r = r + intToHex(input[i]);
                 }
             }
             return r;
