@@ -89,80 +89,79 @@ namespace VELSAFEN.Net.OptTAN
         /// <param name="input">The data to transfer</param>
         public void SetCode(string input)
         {
-            string u1, u2, u3;
-            int i, j, k;
+            string sSwapped, sSync;
+            int nState, nFrame, nSymbol;
             int clk1, clk2;
 
-            u1 = "";
+            sSwapped = "";
             // Swaps every pair of characters, so "1234" becomes "2143". Odd-length input throws
             // from Substring.
-            for (i = 0; i < input.Length; i += 2)
+            for (int i = 0; i < input.Length; i += 2)
             {
-                u1 = u1 + input.Substring(i + 1, 1) + input.Substring(i, 1);
+                sSwapped = sSwapped + input.Substring(i + 1, 1) + input.Substring(i, 1);
             }
-            u2 = u1;
-            u3 = "";
+            sSync = "";
 
             List<string> aCodes = new List<string>();
 
             // The sync header comes first, then the data. Each symbol is sent as two frames whose
             // first bit is 1, then two whose first bit is 0; the last bit stays 0. The header
-            // sends "0" and two "F" in full, then one frame of a third "F", because k reaching 4
-            // switches state at once. For "1234" that makes 13 + 4 * 4 = 29 frames.
-            i = ST_CLK1_UP_TRANS;
-            j = 0;
-            k = 0;
+            // sends "0" and two "F" in full, then one frame of a third "F", because nSymbol
+            // reaching 4 switches state at once. For "1234" that makes 13 + 4 * 4 = 29 frames.
+            nState = ST_CLK1_UP_TRANS;
+            nFrame = 0;
+            nSymbol = 0;
             clk1 = 1;
             clk2 = 0;
-            // k counts header symbols but is still compared with the data length. Two-character
-            // input therefore ends inside the header with no data frames, and empty input yields
-            // an empty list.
-            while (k < u2.Length)
+            // nSymbol counts header symbols but is still compared with the data length.
+            // Two-character input therefore ends inside the header with no data frames, and empty
+            // input yields an empty list.
+            while (nSymbol < sSwapped.Length)
             {
-                switch (i)
+                switch (nState)
                 {
                     // Transfer-States
                     case ST_CLK1_UP_TRANS:
-                        switch (j)
+                        switch (nFrame)
                         {
-                            case 0: if (k == 0) u3 = SYNC2; else u3 = SYNC1;
-                                setOpttan(aCodes, clk1, clk2, u3);
-                                j = 1;
-                                k = k + 1;
-                                if (k == 4)
+                            case 0: if (nSymbol == 0) sSync = SYNC2; else sSync = SYNC1;
+                                setOpttan(aCodes, clk1, clk2, sSync);
+                                nFrame = 1;
+                                nSymbol = nSymbol + 1;
+                                if (nSymbol == 4)
                                 {
-                                    i = ST_CLK2_UP_TRANS;
-                                    j = 0;
-                                    k = 0;
+                                    nState = ST_CLK2_UP_TRANS;
+                                    nFrame = 0;
+                                    nSymbol = 0;
                                 }
                                 break;
                             case 1:
-                                setOpttan(aCodes, clk1, clk2, u3);
-                                j = 2; break;
+                                setOpttan(aCodes, clk1, clk2, sSync);
+                                nFrame = 2; break;
                             case 2:
-                                setOpttan(aCodes, clk2, clk2, u3);
-                                j = 3; break;
+                                setOpttan(aCodes, clk2, clk2, sSync);
+                                nFrame = 3; break;
                             case 3:
-                                setOpttan(aCodes, clk2, clk2, u3);
-                                j = 0; break;
+                                setOpttan(aCodes, clk2, clk2, sSync);
+                                nFrame = 0; break;
                         }
                         break;
                     case ST_CLK2_UP_TRANS:
-                        switch (j)
+                        switch (nFrame)
                         {
                             case 0:
-                                setOpttan(aCodes, clk1, clk2, u2.Substring(k, 1));
-                                j = 1; break;
+                                setOpttan(aCodes, clk1, clk2, sSwapped.Substring(nSymbol, 1));
+                                nFrame = 1; break;
                             case 1:
-                                setOpttan(aCodes, clk1, clk2, u2.Substring(k, 1));
-                                j = 2; break;
+                                setOpttan(aCodes, clk1, clk2, sSwapped.Substring(nSymbol, 1));
+                                nFrame = 2; break;
                             case 2:
-                                setOpttan(aCodes, clk2, clk2, u2.Substring(k, 1));
-                                j = 3; break;
+                                setOpttan(aCodes, clk2, clk2, sSwapped.Substring(nSymbol, 1));
+                                nFrame = 3; break;
                             case 3:
-                                setOpttan(aCodes, clk2, clk2, u2.Substring(k, 1));
-                                j = 0;
-                                k = k + 1; break;
+                                setOpttan(aCodes, clk2, clk2, sSwapped.Substring(nSymbol, 1));
+                                nFrame = 0;
+                                nSymbol = nSymbol + 1; break;
                         }
                         break;
                 }
@@ -229,8 +228,8 @@ namespace VELSAFEN.Net.OptTAN
         {
             String sValue = null;
 
-            RegistryKey usr = Registry.CurrentUser;
-            RegistryKey velsafen = usr.OpenSubKey(m_sRegistryKeyVELSAFEN);
+            RegistryKey root = Registry.CurrentUser;
+            RegistryKey velsafen = root.OpenSubKey(m_sRegistryKeyVELSAFEN);
             if (velsafen != null)
             {
                 sValue = velsafen.GetValue(sName) as string;
@@ -239,8 +238,8 @@ namespace VELSAFEN.Net.OptTAN
 
             if (sValue == null)
             {
-                usr = Registry.LocalMachine;
-                velsafen = usr.OpenSubKey(m_sRegistryKeyVELSAFEN);
+                root = Registry.LocalMachine;
+                velsafen = root.OpenSubKey(m_sRegistryKeyVELSAFEN);
                 if (velsafen != null)
                 {
                     sValue = velsafen.GetValue(sName) as string;
@@ -327,20 +326,20 @@ namespace VELSAFEN.Net.OptTAN
                 // form and keep any size the user chose.
                 if (m_nOptTanWidth == -1)
                 {
-                    string sTmp = GetOptions("OptTanWidth");
-                    string sTmp1 = GetOptions("OptTanHeight");
+                    string sWidth = GetOptions("OptTanWidth");
+                    string sHeight = GetOptions("OptTanHeight");
 
-                    if (!string.IsNullOrEmpty(sTmp))
+                    if (!string.IsNullOrEmpty(sWidth))
                     {
-                        m_nOptTanWidth = Convert.ToInt32(sTmp);
+                        m_nOptTanWidth = Convert.ToInt32(sWidth);
                     }
                     else
                     {
                         m_nOptTanWidth = this.Width;
                     }
-                    if (!string.IsNullOrEmpty(sTmp1))
+                    if (!string.IsNullOrEmpty(sHeight))
                     {
-                        m_nOptTanHeight = Convert.ToInt32(sTmp1);
+                        m_nOptTanHeight = Convert.ToInt32(sHeight);
                     }
                     else
                     {
@@ -377,8 +376,8 @@ namespace VELSAFEN.Net.OptTAN
                 // width and height. lParam 0x01900064 gives X 100 and width 400. base.WndProc
                 // still runs for this message.
                 Rectangle rect = new Rectangle(
-                    (int)(ushort)(int)msg.LParam,
-                    (int)(ushort)(int)msg.WParam,
+                    (ushort)(int)msg.LParam,
+                    (ushort)(int)msg.WParam,
                     msg.LParam.ToInt32()>>16,
                     msg.WParam.ToInt32()>>16
                 );
