@@ -1,8 +1,3 @@
-using System.Windows.Forms;
-using System.Security.Cryptography;
-
-using de.minezo.j2hbci.util;
-
 namespace VELSAFEN.Net.OptTAN
 {
 	/// <summary>
